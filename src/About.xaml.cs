@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Microsoft.Phone.Controls;
+
+namespace QuickQuery
+{
+    public partial class About : PhoneApplicationPage
+    {
+        public About()
+        {
+            // This page only builds its static layout.
+            InitializeComponent();
+        }
+    }
+}
