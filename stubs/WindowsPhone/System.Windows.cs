@@ -80,9 +80,10 @@ namespace System.Windows
             var page = (PhoneApplicationPage)component;
             XElement root = LoadXaml(page.GetType().Assembly, resourceLocator.OriginalString.Split(";component/")[1]);
             Join(page, root, page);
+            Type[] types = typeof(Application).Assembly.GetTypes();
             foreach (XElement x in root.Descendants())
             {
-                Type type = typeof(Application).Assembly.GetTypes().FirstOrDefault(t => t.Name == x.Name.LocalName && t.IsSubclassOf(typeof(FrameworkElement)));
+                Type type = types.FirstOrDefault(t => t.Name == x.Name.LocalName && t.IsSubclassOf(typeof(FrameworkElement)));
                 if (type != null)
                 {
                     var element = (FrameworkElement)Activator.CreateInstance(type);
