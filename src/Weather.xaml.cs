@@ -96,7 +96,8 @@ namespace QuickQuery
             try
             {
                 // Reading e.Result throws when the download failed, so network errors land in the
-                // same catch as bad JSON.
+                // same catch as bad JSON; only a missing page (an unknown city) or bad JSON is
+                // reported as an unsupported city.
                 JObject result = JObject.Parse(e.Result);
                 string cityname = (string)result["weatherinfo"]["city"];
                 string time = (string)result["weatherinfo"]["date_y"];
@@ -114,6 +115,13 @@ namespace QuickQuery
             }
             catch (Exception ex)
             {
+                WebException web = e.Error as WebException;
+                HttpWebResponse response = web != null ? web.Response as HttpWebResponse : null;
+                if (web != null && (response == null || response.StatusCode != HttpStatusCode.NotFound))
+                {
+                    weatherinfo.Text = web.Message;
+                    return;
+                }
                 weatherinfo.Text = "您查询的城市没有提供服务。"; 
             }
         }
