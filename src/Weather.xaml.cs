@@ -100,16 +100,16 @@ namespace QuickQuery
                 // reported as an unsupported city.
                 JObject result = JObject.Parse(e.Result);
                 string cityname = (string)result["weatherinfo"]["city"];
-                string time = (string)result["weatherinfo"]["date_y"];
-                string weather = (string)result["weatherinfo"]["week"];
-                string number = (string)result["weatherinfo"]["temp1"];
+                string date = (string)result["weatherinfo"]["date_y"];
+                string week = (string)result["weatherinfo"]["week"];
+                string temperature = (string)result["weatherinfo"]["temp1"];
                 string cond = (string)result["weatherinfo"]["weather1"];
                 string wind = (string)result["weatherinfo"]["wind1"];
-                string jk = (string)result["weatherinfo"]["index"];
-                string caz = (string)result["weatherinfo"]["index_d"];
+                string index = (string)result["weatherinfo"]["index"];
+                string indexDetail = (string)result["weatherinfo"]["index_d"];
                 // Wind is read but not shown; the text holds city, date and week, temperature,
                 // conditions, then the two index lines.
-                string code = cityname + "\n" + time + "  " + weather + "\n" + number + "\n" + cond + "\n" + jk + "\n" + caz;
+                string code = cityname + "\n" + date + "  " + week + "\n" + temperature + "\n" + cond + "\n" + index + "\n" + indexDetail;
                 weatherinfo.Text = code;
                 
             }
