@@ -73,8 +73,7 @@ namespace QuickQuery
             var cities = from city in xDoc.Descendants("city")
                          where city.Attribute("Name").Value == cityname
                          select city.Attribute("ID").Value;
-            string code = cities.FirstOrDefault();
-            return code;
+            return cities.FirstOrDefault();
         }
 
         //通过城市代码得到城市的天气信息
@@ -109,8 +108,7 @@ namespace QuickQuery
                 string indexDetail = (string)result["weatherinfo"]["index_d"];
                 // Wind is read but not shown; the text holds city, date and week, temperature,
                 // conditions, then the two index lines.
-                string code = cityname + "\n" + date + "  " + week + "\n" + temperature + "\n" + cond + "\n" + index + "\n" + indexDetail;
-                weatherinfo.Text = code;
+                weatherinfo.Text = cityname + "\n" + date + "  " + week + "\n" + temperature + "\n" + cond + "\n" + index + "\n" + indexDetail;
                 
             }
             catch (Exception ex)
