@@ -20,7 +20,7 @@ namespace QuickQuery
             // Custom mode makes the box use ItemFilter below.
             auto.FilterMode = AutoCompleteFilterMode.Custom;
             auto.Populating += auto_Populating;
-            auto.ItemFilter = auto.ItemFilter + this.ItemFilter;
+            auto.ItemFilter += ItemFilter;
         }
 
         void auto_Populating(object sender, PopulatingEventArgs e)
@@ -29,10 +29,10 @@ namespace QuickQuery
             // the dropdown never opens.
             e.Cancel = true;
             // The file is reread on every populate.
-            XDocument xd = XDocument.Load("Data/Cities.xml");
-            var q = from t in xd.Descendants("city") select t.Attribute("Name").Value;
+            XDocument xDoc = XDocument.Load("Data/Cities.xml");
+            var cities = from city in xDoc.Descendants("city") select city.Attribute("Name").Value;
 
-            auto.ItemsSource = q.ToList();
+            auto.ItemsSource = cities.ToList();
             auto.PopulateComplete();
         }
         public bool ItemFilter(string search, Object item)
