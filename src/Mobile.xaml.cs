@@ -20,11 +20,11 @@ namespace QuickQuery
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            QuickQuery.MobileReference.MobileCodeWSSoapClient mobile = new MobileReference.MobileCodeWSSoapClient();
+            QuickQuery.MobileReference.MobileCodeWSSoapClient proxy = new MobileReference.MobileCodeWSSoapClient();
             // A fresh client per click, so handlers never stack on one instance.
-            mobile.getMobileCodeInfoCompleted += new EventHandler<MobileReference.getMobileCodeInfoCompletedEventArgs>(proxy_getMobileCodeInfoCompleted);
+            proxy.getMobileCodeInfoCompleted += new EventHandler<MobileReference.getMobileCodeInfoCompletedEventArgs>(proxy_getMobileCodeInfoCompleted);
             // The empty string is passed as the service's userID argument.
-            mobile.getMobileCodeInfoAsync(phoneNumber.Text, "");
+            proxy.getMobileCodeInfoAsync(phoneNumber.Text, "");
             
         }
 
